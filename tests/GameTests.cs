@@ -131,6 +131,7 @@ public class GameTests
         Play( 1.2f );
         Assert.Equal( lives + 1, GameController.getLives() );
         Assert.Contains( "sound HEART_TO_LIFE", this.log.ToString() );
+        Assert.Equal( 0, GameController.lifeGet + GameController.collectedLeftHeartPieces + GameController.collectedRightHeartPieces );
         Assert.False( left || right );
     }
 
@@ -149,7 +150,7 @@ public class GameTests
         Play( 4.8f );
         Assert.True( GameObject.Find( "HeartLeft(Clone)" ) );
         GameController.setLives( 0 );
-        Play( 13 );
+        Play( 9.5f );
         Assert.False( GameObject.Find( "HeartLeft(Clone)" ) );
     }
 
@@ -211,7 +212,7 @@ public class GameTests
         Assert.True( times.Last() - times[times.Count - 2] < 1.5f );
         Assert.Equal( 1, firstRows[0] );
         Assert.True( firstRows.Max() >= 5 );
-        Assert.True( guardians[1] > guardians[0] );
+        Assert.True( guardians[1] > guardians[0] + 4 );
     }
 
     [Fact]
@@ -263,7 +264,7 @@ public class GameTests
     {
         Start( enemies: false );
         List<string> drops = new List<string>();
-        for( int i = 0; i < 400 && drops.Count < 4; ++i )
+        for( int i = 0; i < 1600 && drops.Count < 16; ++i )
         {
             Shot( 0, SpawnEnemy( new Vector3( -3, 0 ), 10 ).transform.position );
             Play( 1 / 60f );
@@ -276,8 +277,11 @@ public class GameTests
                 }
             }
         }
-        Assert.Equal( 4, drops.Count );
-        Assert.True( drops[0] != drops[1] && drops[2] != drops[3] );
+        Assert.Equal( 16, drops.Count );
+        for( int i = 0; i < 16; i += 2 )
+        {
+            Assert.NotEqual( drops[i], drops[i + 1] );
+        }
 
         Transform ship = GameObject.Find( "Ship(Clone)" ).transform;
         int lives = GameController.getLives();
@@ -319,8 +323,9 @@ public class GameTests
         Start();
         Assert.Equal( 7, Children( "Floor(Clone)" ).Count );
         AssertLedgesFillTheView();
-        Play( 16 );
+        Play( 6 );
         Assert.Empty( Children( "Floor(Clone)" ) );
+        Play( 10 );
         AssertLedgesFillTheView();
         Assert.All( GameObject.Find( "Tower" ).transform.Cast<Transform>(), t => Assert.True( t.GetComponent<Renderer>().bounds.max.y > -8.1f ) );
     }
