@@ -19,7 +19,7 @@ namespace UnityEngine
 
         public override Bounds bounds
         {
-            get { return new Bounds( this.transform.position, Vector3.Scale( this.size, this.transform.lossyScale ) ); }
+            get { return this.SizedBounds( this.size ); }
         }
     }
 
@@ -35,7 +35,7 @@ namespace UnityEngine
 
         public override Bounds bounds
         {
-            get { return new Bounds( this.transform.position, Vector3.Scale( this.size, this.transform.lossyScale ) ); }
+            get { return this.SizedBounds( this.size ); }
         }
     }
 

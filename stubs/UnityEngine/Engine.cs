@@ -71,12 +71,13 @@ namespace UnityEngine
             }
 
             HashSet<(Collider2D, Collider2D)> now = new HashSet<(Collider2D, Collider2D)>();
+            Bounds[] bounds = colliders.Select( c => c.bounds ).ToArray();
             for( int i = 0; i < colliders.Count; ++i )
             {
                 for( int j = i + 1; j < colliders.Count; ++j )
                 {
                     Collider2D a = colliders[i], b = colliders[j];
-                    if( ( a.isTrigger || b.isTrigger ) && a.gameObject.layer == b.gameObject.layer && a.gameObject != b.gameObject && a.bounds.Intersects( b.bounds ) )
+                    if( ( a.isTrigger || b.isTrigger ) && a.gameObject.layer == b.gameObject.layer && a.gameObject != b.gameObject && bounds[i].Intersects( bounds[j] ) )
                     {
                         now.Add( ( a, b ) );
                         if( !touching.Contains( ( a, b ) ) )

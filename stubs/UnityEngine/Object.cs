@@ -30,8 +30,7 @@ namespace UnityEngine
 
         public static T Instantiate<T>( T original ) where T: Object
         {
-            GameObject source = original as GameObject ?? ( (Component) (Object) original ).gameObject;
-            return Instantiate( original, source.transform.position, Quaternion.identity, null );
+            return Instantiate( original, SourceOf( original ).transform.position, Quaternion.identity, null );
         }
 
         public static T Instantiate<T>( T original, Vector3 position, Quaternion rotation ) where T: Object
@@ -42,7 +41,7 @@ namespace UnityEngine
         // A component's whole GameObject is copied; the copy's matching component is returned.
         public static T Instantiate<T>( T original, Vector3 position, Quaternion rotation, Transform parent ) where T: Object
         {
-            GameObject source = original as GameObject ?? ( (Component) (Object) original ).gameObject;
+            GameObject source = SourceOf( original );
             GameObject copy = Copy( source, parent );
             copy.name = source.name + "(Clone)";
             copy.activeSelf = true;
@@ -53,6 +52,11 @@ namespace UnityEngine
                 return (T) (Object) copy;
             }
             return (T) (Object) ( original is Transform ? copy.transform : copy.components[source.components.IndexOf( (Component) (Object) original )] );
+        }
+
+        static GameObject SourceOf( Object original )
+        {
+            return original as GameObject ?? ( (Component) original ).gameObject;
         }
 
         static GameObject Copy( GameObject source, Transform parent )
@@ -167,6 +171,12 @@ namespace UnityEngine
         public T GetComponent<T>() where T: class { return this.gameObject.GetComponent<T>(); }
         public T GetComponentInChildren<T>() where T: class { return this.gameObject.GetComponentInChildren<T>(); }
         public bool CompareTag( string tag ) { return this.gameObject.CompareTag( tag ); }
+
+        // Bounds of a sprite or box of this size, centred on the position, times the world scale.
+        internal Bounds SizedBounds( Vector2 size )
+        {
+            return new Bounds( this.transform.position, Vector3.Scale( size, this.transform.lossyScale ) );
+        }
     }
 
     public class Behaviour: Component
