@@ -3,7 +3,7 @@ using UnityEngine;
 public class EnemyShipLogic: MonoBehaviour
 {
 	float timeLived;
-	float timeLived2;
+	float leftRightCycleTime;
 	Vector3 spawnPos;
 	Vector3 desiredPos;
 	Vector3 escapePos;
@@ -21,7 +21,7 @@ public class EnemyShipLogic: MonoBehaviour
 	{
 		this.lifeTimeSec = lifeTimeSec;
 		this.timeLived = -spawnDelaySec;
-		this.timeLived2 = leftRightCycleOffset;
+		this.leftRightCycleTime = leftRightCycleOffset;
 		this.spawnPos = this.transform.position;
 		this.desiredPos = this.transform.position;
 		// The ship rests 3.5 units plus yRestVariance below where it spawned, and it leaves toward
@@ -46,11 +46,11 @@ public class EnemyShipLogic: MonoBehaviour
 
 		// Sideways sway has a period of 8 seconds: sin(pi*t/4) repeats when t reaches 8. All three
 		// path points share this x so the ship keeps swaying while it moves.
-		this.spawnPos.x = this.originX + Mathf.Sin( 3.14159f * this.timeLived2 / 4 ) * this.leftRightCycleSize * this.direction;
+		this.spawnPos.x = this.originX + Mathf.Sin( 3.14159f * this.leftRightCycleTime / 4 ) * this.leftRightCycleSize * this.direction;
 		this.desiredPos.x = this.spawnPos.x;
 		this.escapePos.x = this.desiredPos.x;
 		this.timeLived += Time.deltaTime;
-		this.timeLived2 += Time.deltaTime;
+		this.leftRightCycleTime += Time.deltaTime;
 		if( this.timeLived < 0 )
 		{
 			this.transform.position = this.spawnPos;
@@ -111,8 +111,8 @@ public class EnemyShipLogic: MonoBehaviour
 					    {
 					        // Spawn power up
 					        SpaceGameManager.instance.spawnedPowerupPrefabs[pupKind] = true;
-					        GameObject powerup1 = Instantiate(SpaceGameManager.instance.powerupPrefabs[pupKind]);
-					        powerup1.transform.position = transform.position;
+					        GameObject droppedPowerup = Instantiate(SpaceGameManager.instance.powerupPrefabs[pupKind]);
+					        droppedPowerup.transform.position = transform.position;
 					        break;
 					    }
 					}
