@@ -121,11 +121,11 @@ public class EnemySpawner: MonoBehaviour
 		posEnemies.x = posX;
 
 		// Delay spread across the group: 0.05 s per ship, so 4 ships stagger by up to 0.2 s.
-		float sizeX = 0.05f * count;
+		float delaySpread = 0.05f * count;
 		int pendingEnemyNr = 0;
 
-		// Power smoother spawns
-		float pendingDelay = Random.value * 0.5f;
+		// randomize yRestVariance
+		float yRestVariance = Random.value * 0.5f;
 
 		// randomize leftRightCycleOffset
 		float leftRightCycleOffset = Random.value * 3f;
@@ -142,13 +142,13 @@ public class EnemySpawner: MonoBehaviour
 		{
 			if( formation[i] == 'v' )
 			{
-				// Runs from sizeX for the first ship down to 0 for the last. With count 1 this
+				// Runs from delaySpread for the first ship down to 0 for the last. With count 1 this
 				// divides by zero, so that case is given 0 delay at the call.
-				float deviatePos = sizeX * ( 1 - ( pendingEnemyNr / ( count - 1 ) ) );
+				float spawnDelay = delaySpread * ( 1 - ( pendingEnemyNr / ( count - 1 ) ) );
 				// Reverses the order so the stagger runs the other way across the group.
-				if( groupDirection ) deviatePos = sizeX - deviatePos;
+				if( groupDirection ) spawnDelay = delaySpread - spawnDelay;
 				
-				this.doSpawnEnemy( posEnemies, ( count <= 1 ? 0 : deviatePos ), pendingDelay, rightDir, leftRightCycleOffset, lifeTime, 2, shipColour, groupOrderInLayer );
+				this.doSpawnEnemy( posEnemies, ( count <= 1 ? 0 : spawnDelay ), yRestVariance, rightDir, leftRightCycleOffset, lifeTime, 2, shipColour, groupOrderInLayer );
 				// Ship slots are two prefab scales wide; spaces advance by the same amount.
 				posEnemies.x += this.enemyPrefab.transform.localScale.x * 2;
 				++pendingEnemyNr;
