@@ -122,15 +122,15 @@ public class HeartDrop: MonoBehaviour
             this.transform.position = pos;
 
             // Check if player is near
-            GameObject jumper = isLeftPiece ? GameObject.Find("Jumper(Clone)") : GameObject.Find("Ship(Clone)");
-            if (jumper != null && ! this.taken)
+            GameObject player = isLeftPiece ? GameObject.Find("Jumper(Clone)") : GameObject.Find("Ship(Clone)");
+            if (player != null && ! this.taken)
             {
                 // Each half has its own camera, so both positions are compared in screen pixels;
                 // the 60 px pickup radius scales with screen height, taking 550 px as the base.
-                Vector3 viewportPosHeart = this.mainCam.WorldToScreenPoint( pos );
-                Vector3 viewportPosPlayer = ( this.isLeftPiece ? this.towerCam : this.spaceCam ).WorldToScreenPoint( jumper.transform.position );
+                Vector3 screenPosHeart = this.mainCam.WorldToScreenPoint( pos );
+                Vector3 screenPosPlayer = ( this.isLeftPiece ? this.towerCam : this.spaceCam ).WorldToScreenPoint( player.transform.position );
                 
-                if( Vector3.Distance( viewportPosHeart, viewportPosPlayer ) < 60 * ( Screen.height / 550f )  )
+                if( Vector3.Distance( screenPosHeart, screenPosPlayer ) < 60 * ( Screen.height / 550f )  )
                 {
                     SfxMaster.playAudio( SfxMaster.CLIPS.HEARTPIECE );
                     
