@@ -31,7 +31,7 @@ public class Boomable: MonoBehaviour
 			// duration; any other prefab is destroyed on a timer.
 			if( boomComponent != null )
 			{
-				boom.GetComponent<Boom1Effect>().timeToLiveSec = this.BoomDuration;
+				boomComponent.timeToLiveSec = this.BoomDuration;
 			}
 			else
 			{
