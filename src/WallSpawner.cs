@@ -27,8 +27,7 @@ public class WallSpawner : MonoBehaviour
 
     private void SpawnPlatform()
     {
-        var spawnObj = platform;
-        var worldSpace = spawnObj.GetComponent<SpriteRenderer>().bounds;
+        var worldSpace = platform.GetComponent<SpriteRenderer>().bounds;
         var parentWorldSpace = lastPlatform.GetComponent<SpriteRenderer>().bounds;
         Vector3 position;
         float spread, overlap;
@@ -80,7 +79,7 @@ public class WallSpawner : MonoBehaviour
             overlap /= parentWorldSpace.size.x;
         } while (overlap > maxOverlap || spread > maxSpread);
 
-        var tr = Instantiate(spawnObj, position, Quaternion.identity, transform);
+        var tr = Instantiate(platform, position, Quaternion.identity, transform);
         // No power-up in the first second of a run, so the opening ledges stay clear.
         if (Random.value < powerUpSpawnChance && Time.time - GameController.gameStartTimeStamp > 1)
         {
